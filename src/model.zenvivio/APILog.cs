@@ -1,0 +1,4 @@
+namespace MELVATIA.Model.ZENVIVIO
+{
+    public class APILog : MELVATIA.Common.APILogBase { }
+}
