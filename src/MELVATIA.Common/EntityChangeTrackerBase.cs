@@ -1,0 +1,7 @@
+namespace MELVATIA.Common
+{
+    public class EntityChangeTrackerBase
+    {
+        public int ProjectId { get; set; }
+    }
+}

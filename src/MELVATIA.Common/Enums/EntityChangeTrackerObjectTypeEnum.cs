@@ -1,0 +1,8 @@
+namespace MELVATIA.Common.Enums
+{
+    public enum EntityChangeTrackerObjectTypeEnum
+    {
+        Project,
+        SinglePointOfReviewCostCode
+    }
+}

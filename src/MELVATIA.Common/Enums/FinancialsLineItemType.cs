@@ -1,0 +1,10 @@
+namespace MELVATIA.Common.Enums
+{
+    public enum FinancialsLineItemType
+    {
+        VendorContract,
+        ApprovedChangeOrders,
+        RevisedVendorContract,
+        PendingChangeOrders
+    }
+}

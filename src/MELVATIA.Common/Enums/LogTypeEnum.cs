@@ -1,0 +1,11 @@
+namespace MELVATIA.Common.Enums
+{
+    public enum LogTypeEnum
+    {
+        Project,
+        ProjectSinglePointOfReview,
+        ProjectSinglePointOfReviewSchedule,
+        ZENVIVIOScheduleType,
+        ZENVIVIOScheduleTypeLookup
+    }
+}

@@ -1,0 +1,6 @@
+namespace MELVATIA.Common.Enums
+{
+    public enum ProjectStatusTypeEnum
+    {
+    }
+}

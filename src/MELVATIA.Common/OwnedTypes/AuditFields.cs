@@ -1,0 +1,4 @@
+namespace MELVATIA.Common.OwnedTypes
+{
+    public class AuditFields { }
+}

@@ -1,0 +1,4 @@
+namespace MELVATIA.Common
+{
+    public class SystemLogBase { }
+}
