@@ -20,6 +20,8 @@ namespace MELVATIA.Model.ZENVIVIO.Tests
             var costCode1 = report.CostCodeData[0];
             var costCode2 = report.CostCodeData[1];
             var laborCostCode = report.LaborCostCodeData;
+            Assert.Same(pendingLine, report.PendingChangeOrderContractLineItem);
+            Assert.Null(report.ApprovedChangeOrderContractLineItem);
             var update = new SinglePointOfReviewData
             {
                 ReportName = "Updated",
@@ -35,6 +37,8 @@ namespace MELVATIA.Model.ZENVIVIO.Tests
             Assert.Same(vendorLine, report.ContractFinancials[0]);
             Assert.Equal(120m, vendorLine.Amount);
             Assert.Equal(new[] { FinancialsLineItemType.VendorContract, FinancialsLineItemType.ApprovedChangeOrders }, report.ContractFinancials.Select(l => l.LineItemType));
+            Assert.Null(report.PendingChangeOrderContractLineItem);
+            Assert.Same(report.ContractFinancials[1], report.ApprovedChangeOrderContractLineItem);
             Assert.Same(costCode1, report.CostCodeData[0]);
             Assert.Equal(30m, costCode1.CostIncurredToDate);
             Assert.Equal(new int?[] { 1, 3 }, report.CostCodeData.Select(c => c.CostCodeLookupId));
@@ -49,11 +53,13 @@ namespace MELVATIA.Model.ZENVIVIO.Tests
         {
             var report = NewReport();
             var expected = report.ContractFinancials.Cast<object>().Concat(report.CostCodeData).ToList();
+            Assert.NotNull(report.OriginalContractLineItem);
 
             var objectsForReset = report.AssignFrom(new SinglePointOfReviewData { LaborCostCodeData = new SinglePointOfReviewCostCode() });
 
             Assert.Equal(expected, objectsForReset);
             Assert.Empty(report.ContractFinancials);
+            Assert.Null(report.OriginalContractLineItem);
             Assert.Empty(report.CostCodeData);
         }
 
@@ -95,6 +101,9 @@ namespace MELVATIA.Model.ZENVIVIO.Tests
             update.CostCodeData[1].OpenCommittedCosts = null;
             update.CostCodeData[1].CostCodeName = "Renamed";
             Assert.True(NewReport().Equals(update));
+
+            update.CostCodeData[1].CostCodeLookupId = 3;
+            Assert.False(NewReport().Equals(update));
         }
 
         [Fact]

@@ -256,6 +256,8 @@ namespace MELVATIA.Model.ZENVIVIO.SerializedObjects
                 return false;
             else if (CostCodeData.Count != costCodeList.Count)
                 return false;
+            else if (CostCodeData.Any(ccd => !costCodeList.Any(ccl => ccl.CostCodeLookupId == ccd.CostCodeLookupId)))
+                return false;
 
             foreach (var x in CostCodeData.Join(costCodeList, ccd => ccd.CostCodeLookupId, ccl => ccl.CostCodeLookupId, (ccd, ccl) => new { ccd, ccl }))
             {
@@ -349,6 +351,11 @@ namespace MELVATIA.Model.ZENVIVIO.SerializedObjects
                     this.ContractFinancials.Add(fromItem);
                 }
             }
+
+            this.originalContractLineItem = null;
+            this.approvedChangeOrderContractLineItem = null;
+            this.revisedContractLineItem = null;
+            this.pendingChangeOrderContractLineItem = null;
 
             if (fromSPRD.CostCodeData == null)
             {
