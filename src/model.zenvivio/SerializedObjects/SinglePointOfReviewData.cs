@@ -80,7 +80,7 @@ namespace MELVATIA.Model.ZENVIVIO.SerializedObjects
             }
             set
             {
-                this.SetProperty<decimal?>(ref this.grossBilled, (value), "GrossBilled");
+                this.SetProperty(ref this.grossBilled, value, "GrossBilled");
             }
         }
 
@@ -93,7 +93,7 @@ namespace MELVATIA.Model.ZENVIVIO.SerializedObjects
             }
             set
             {
-                this.SetProperty<decimal?>(ref this.retentionPercent, (value), "RetentionPercent");
+                this.SetProperty(ref this.retentionPercent, value, "RetentionPercent");
             }
         }
 
@@ -105,7 +105,7 @@ namespace MELVATIA.Model.ZENVIVIO.SerializedObjects
             }
             set
             {
-                this.SetProperty<decimal?>(ref this.collected, (value), "Collected");
+                this.SetProperty(ref this.collected, value, "Collected");
             }
         }
 
@@ -118,7 +118,7 @@ namespace MELVATIA.Model.ZENVIVIO.SerializedObjects
             }
             set
             {
-                this.SetProperty<decimal?>(ref this.projectManagerPercentComplete, (value), "ProjectManagerPercentComplete");
+                this.SetProperty(ref this.projectManagerPercentComplete, value, "ProjectManagerPercentComplete");
             }
         }
 
